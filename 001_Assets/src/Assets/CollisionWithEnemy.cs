@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class CollisionWithEnemy : MonoBehaviour {
+	 public int oldScore;
+	private HighScoreManager csScript;
+	
+	public StartUpSoundController_Script startUpSoundController;
+	public bool ispauseMusic;
+	
+	public AudioClip crashSound;
+	
+	// Use this for initialization
+	void Start () 
+	{
+		oldScore = PlayerPrefs.GetInt("Player Score");
+		csScript = (HighScoreManager)this.GetComponent("HighScoreManager");
+		ispauseMusic = false;
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		
+	}
+	
+	void OnTriggerEnter (Collider col) 
+	{
+		 if (  col.gameObject.tag == "Player")
+		{
+		 CubeRace. IsGameOver = true;
+		
+		if(!ispauseMusic)
+			{
+				ispauseMusic = true;
+				audio.PlayOneShot(crashSound);
+			}
+			HighScoreManager._instance.SaveHighScore(string.Empty, int.Parse(CubeRace.score.ToString()));
+			
+		if(CubeRace.score > oldScore)
+		{
+			PlayerPrefs.SetInt("Player Score", CubeRace.score);
+			print(PlayerPrefs.GetInt("Player Score"));
+		}
+		
+		}
+		
+	}
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+
+[AddComponentMenu("Camera-Control/Smooth Follow")]
+
+public class CameraSmoothFollow_Script : MonoBehaviour {
+
+	// The target we are following
+	public Transform target;
+	// The distance in the x-z plane to the target
+	public float distance = 10.0f;
+	// the height we want the camera to be above the target
+	public float height = 5.0f;
+	public float heightDamping = 2.0f;
+	public float rotationDamping = 3.0f;
+	public float currentHeight;
+	public float currentRotationAngle;
+	public  Quaternion currentRotation;
+	public float wantedRotationAngle;
+	public float wantedHeight;
+
+
+	void LateUpdate () {
+		// Early out if we don't have a target
+		if (!target)
+			return;
+
+
+		wantedRotationAngle = target.eulerAngles.y;
+		wantedHeight = target.position.y + height;
+
+		currentRotationAngle = transform.eulerAngles.y;
+		currentHeight = transform.position.y;
+
+		// Damp the rotation around the y-axis
+		currentRotationAngle = Mathf.LerpAngle (currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
+
+		// Damp the height
+		currentHeight = Mathf.Lerp (currentHeight, wantedHeight, heightDamping * Time.deltaTime);
+
+		// Convert the angle into a rotation
+		currentRotation = Quaternion.Euler (0, currentRotationAngle, 0);
+
+		// Set the position of the camera on the x-z plane to:
+		// distance meters behind the target
+		transform.position = target.position;
+		transform.position -= currentRotation * Vector3.forward * distance;
+
+		// Set the height of the camera
+		transform.position = new Vector3(    transform.position.x,currentHeight,    transform.position.z   );
+
+		// Always look at the target
+		transform.LookAt (target);
+	}
+}
