@@ -99,7 +99,6 @@ public static class Program {
 	static int printed;
 
 	public static void Main (string[] args) {
-		Engine.Clear();
 		string scene = args.Length == 1 ? args[0] : "";
 		if (scene == "menu")
 			Scenes.Menu();

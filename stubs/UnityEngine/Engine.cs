@@ -44,7 +44,7 @@ namespace UnityEngine {
 
 		public static void Step () {
 			Time.deltaTime = 0.02f * Time.timeScale;
-			time += Time.deltaTime;
+			time += 0.02 * Time.timeScale;
 			foreach (Component component in Live().Where(component => !component.started)) {
 				component.started = true;
 				Call(component, "Start");
@@ -113,7 +113,7 @@ namespace UnityEngine {
 
 		static void RunTimers () {
 			foreach (Timer timer in timers.ToList())
-				while (timers.Contains(timer) && timer.at <= time + 1e-6) {
+				while (timers.Contains(timer) && timer.at <= time + 1e-3) {
 					Component owner = timer.owner as Component;
 					if (timer.name == null && timer.routine == null) {
 						timer.owner.destroyed = true;
