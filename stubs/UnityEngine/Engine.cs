@@ -103,10 +103,8 @@ namespace UnityEngine {
 					now.Add((a, b));
 					if (touching.Contains((a, b)))
 						continue;
-					foreach (Component component in a.gameObject.components.ToList())
-						Call(component, "OnTriggerEnter", b);
-					foreach (Component component in b.gameObject.components.ToList())
-						Call(component, "OnTriggerEnter", a);
+					a.gameObject.SendMessage("OnTriggerEnter", b);
+					b.gameObject.SendMessage("OnTriggerEnter", a);
 				}
 			touching = now;
 		}

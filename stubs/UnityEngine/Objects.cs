@@ -71,9 +71,9 @@ namespace UnityEngine {
 			return Engine.Objects.Find(found => found.activeSelf && found.name == name);
 		}
 
-		public void SendMessage (string methodName) {
+		public void SendMessage (string methodName, params object[] parameters) {
 			foreach (Component component in components.ToList())
-				Engine.Call(component, methodName);
+				Engine.Call(component, methodName, parameters);
 		}
 	}
 
