@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CollisionWithEnemy : MonoBehaviour {
 	 public int oldScore;
-	private HighScoreManager csScript;
+	private HighScoreManager highScoreManager;
 	
 	public StartUpSoundController_Script startUpSoundController;
 	public bool ispauseMusic;
@@ -13,7 +13,7 @@ public class CollisionWithEnemy : MonoBehaviour {
 	void Start () 
 	{
 		oldScore = PlayerPrefs.GetInt("Player Score");
-		csScript = (HighScoreManager)this.GetComponent("HighScoreManager");
+		highScoreManager = (HighScoreManager)this.GetComponent("HighScoreManager");
 		ispauseMusic = false;
 	}
 	
@@ -34,7 +34,7 @@ public class CollisionWithEnemy : MonoBehaviour {
 				ispauseMusic = true;
 				audio.PlayOneShot(crashSound);
 			}
-			HighScoreManager._instance.SaveHighScore(string.Empty, int.Parse(CubeRace.score.ToString()));
+			HighScoreManager._instance.SaveHighScore(string.Empty, CubeRace.score);
 			
 		if(CubeRace.score > oldScore)
 		{
