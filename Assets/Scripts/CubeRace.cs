@@ -388,7 +388,7 @@ public class CubeRace : MonoBehaviour {
 			NeddleRotation();
 		
 		
-		Vector3 fwd=new Vector3(transform.forward.x,transform.forward.y,transform.forward.z)*60;
+		Vector3 fwd=transform.forward*60;
 		RaycastHit hit;
 		Debug.DrawRay(new Vector3(transform.position.x - 15, transform.position.y+0.6f,transform.position.z),fwd,Color.green);
 		if(Physics.Raycast(new Vector3(transform.position.x - 15, transform.position.y+0.6f,transform.position.z),fwd,out hit,40)&&hit.collider.gameObject.name =="Bonus" )
@@ -457,8 +457,7 @@ public class CubeRace : MonoBehaviour {
             index = Random.Range(0, SpawnCars.Length);
             CurrentCar = SpawnCars[index];
 		 	carPos = new Vector3 (-63, 4, this.transform.position.z + 300);
-            GameObject ListCount = ((GameObject) Object.Instantiate(CurrentCar, carPos, CurrentCar.transform.rotation));
-            Destroy(ListCount, 12);
+            Destroy(Object.Instantiate(CurrentCar, carPos, CurrentCar.transform.rotation), 12);
         }
     }
 	
@@ -468,8 +467,7 @@ public class CubeRace : MonoBehaviour {
             index = Random.Range(0, SpawnCars.Length);
             CurrentCar = SpawnCars[index];
 		 	carPos = new Vector3 (-44.744f, 4, this.transform.position.z + 300);
-            GameObject ListCount = ((GameObject) Object.Instantiate(CurrentCar, carPos, CurrentCar.transform.rotation));
-            Destroy(ListCount, 12);
+            Destroy(Object.Instantiate(CurrentCar, carPos, CurrentCar.transform.rotation), 12);
         }
     }
 	
@@ -481,8 +479,7 @@ public class CubeRace : MonoBehaviour {
             index = Random.Range(0, SpawnCars.Length);
             CurrentCar = SpawnCars[index];
 		 	carPos = new Vector3 (-26.744f, 4, this.transform.position.z + 300);
-            GameObject ListCount = ((GameObject) Object.Instantiate(CurrentCar, carPos, CurrentCar.transform.rotation));
-            Destroy(ListCount, 12);
+            Destroy(Object.Instantiate(CurrentCar, carPos, CurrentCar.transform.rotation), 12);
         }
     }
 	
